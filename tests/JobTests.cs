@@ -16,20 +16,12 @@ namespace NotesTests
             return oCombo.Items.Cast<object>().Select(o => oCombo.GetItemText(o)).ToArray();
         }
 
-        private static string[] Names(string sSQL)
-        {
-            using (Host oHost = new Host("1100"))
-            {
-                return oHost.Db.ExecuteDataset(sSQL).Tables[0].Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
-            }
-        }
-
         [Fact]
         public void Combos_list_all_first_then_the_authors_and_the_types_of_the_language()
         {
-            string[] aAuthors = Names("select Profile_Name from UT_Notes_Profile");
             using (Host oHost = new Host("1100"))
             {
+                string[] aAuthors = oHost.Db.ExecuteDataset("select Profile_Name from UT_Notes_Profile").Tables[0].Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
                 ComboBox oAuthors = oHost.Child<ComboBox>("cmbAuthors");
                 ComboBox oTypes = oHost.Child<ComboBox>("cmbFilter");
                 Assert.Equal(new[] { "--All--" }.Concat(aAuthors), Items(oAuthors));
@@ -91,20 +83,22 @@ namespace NotesTests
             {
                 int iUpdates = 0;
                 oHost.Notes.uctNotes1_UpdateNote += delegate { iUpdates++; };
+                oHost.Notes.di_prp_UserIsAdmin = false;
                 oHost.Notes.di_prp_Action = 2;
                 frmNotes oForm = Host.OpenForm<frmNotes>();
+                Assert.False(oForm.Controls["chkApproved"].Enabled);
                 Func<string> fMessage = Host.AnswerMessage("OK");
                 ((Button)oForm.Controls["btnOK"]).PerformClick();
                 Assert.Equal("Type the note first.", fMessage());
-                Assert.Equal(0, Host.Count("select count(*) from UT_Notes_Data where Data_NId in (1700,1701)"));
+                Assert.Equal(0, Host.Count("select count(*) from UT_Notes_Data where Data_NId in (@p0, @p1)", 1700, 1701));
 
                 oForm.Controls["txtNotes"].Text = "added note";
                 ((ComboBox)oForm.Controls["cmbType"]).SelectedValue = 1002;
                 ((Button)oForm.Controls["btnOK"]).PerformClick();
-                int iNId = Host.Count("select Notes_NId from UT_Notes_en where Notes = 'added note'");
+                int iNId = Host.Count("select Notes_NId from UT_Notes_en where Notes = @p0", "added note");
                 Assert.Equal(1002, Host.Count("select Classification_NId from UT_Notes_en where Notes_NId = @p0", iNId));
                 Assert.Equal("#added note", Host.Scalar("select Notes from UT_Notes_fr where Notes_NId = @p0", iNId));
-                Assert.Equal(2, Host.Count("select count(*) from UT_Notes_Data where Notes_NId = @p0 and Data_NId in (1700,1701)", iNId));
+                Assert.Equal(2, Host.Count("select count(*) from UT_Notes_Data where Notes_NId = @p0 and Data_NId in (@p1, @p2)", iNId, 1700, 1701));
                 Assert.Equal(new[] { "added note" }, oHost.Column(3));
                 Assert.Equal(1, iUpdates);
                 Assert.Null(Host.OpenForm<frmNotes>());
@@ -126,9 +120,9 @@ namespace NotesTests
                 oForm.Controls["txtNotes"].Text = "edited";
                 oApproved.Checked = true;
                 ((Button)oForm.Controls["btnOK"]).PerformClick();
-                Assert.Equal("edited", Host.Scalar("select Notes from UT_Notes_en where Notes_NId = 1301"));
-                Assert.Equal(1, Host.Count("select Notes_Approved from UT_Notes_en where Notes_NId = 1301"));
-                Assert.Equal("#edit me", Host.Scalar("select Notes from UT_Notes_fr where Notes_NId = 1301"));
+                Assert.Equal("edited", Host.Scalar("select Notes from UT_Notes_en where Notes_NId = @p0", 1301));
+                Assert.Equal(1, Host.Count("select Notes_Approved from UT_Notes_en where Notes_NId = @p0", 1301));
+                Assert.Equal("#edit me", Host.Scalar("select Notes from UT_Notes_fr where Notes_NId = @p0", 1301));
                 Assert.Equal(new[] { "edited" }, oHost.Column(3));
             }
         }
@@ -144,14 +138,14 @@ namespace NotesTests
                 Func<string> fMessage = Host.AnswerMessage("CANCEL");
                 oHost.Notes.di_prp_Action = 3;
                 Assert.Equal("Delete the selected notes?", fMessage());
-                Assert.Equal(1, Host.Count("select count(*) from UT_Notes_fr where Notes_NId = 1401"));
+                Assert.Equal(1, Host.Count("select count(*) from UT_Notes_fr where Notes_NId = @p0", 1401));
                 Assert.Equal(0, iDeletes);
 
                 Host.AnswerMessage("OK");
                 oHost.Notes.di_prp_Action = 3;
-                Assert.Equal(0, Host.Count("select count(*) from UT_Notes_en where Notes_NId = 1401"));
-                Assert.Equal(0, Host.Count("select count(*) from UT_Notes_fr where Notes_NId = 1401"));
-                Assert.Equal(0, Host.Count("select count(*) from UT_Notes_Data where Notes_NId = 1401"));
+                Assert.Equal(0, Host.Count("select count(*) from UT_Notes_en where Notes_NId = @p0", 1401));
+                Assert.Equal(0, Host.Count("select count(*) from UT_Notes_fr where Notes_NId = @p0", 1401));
+                Assert.Equal(0, Host.Count("select count(*) from UT_Notes_Data where Notes_NId = @p0", 1401));
                 Assert.Equal(1, iDeletes);
                 Assert.Equal(0, oHost.Grid.Rows.Count);
             }
