@@ -110,6 +110,8 @@ namespace NotesTests
         {
             using (Host oHost = new Host("1300"))
             {
+                oHost.Notes.di_prp_Action = 1;
+                Assert.Null(Host.OpenForm<frmNotes>());
                 oHost.Click(0, 3);
                 oHost.Notes.di_prp_Action = 1;
                 frmNotes oForm = Host.OpenForm<frmNotes>();

@@ -1,11 +1,11 @@
 -- Sample notes for the example host: two authors, three types in both languages, notes on
 -- data ids 1 to 3. Load it after src/Notes.sql.
-DELETE FROM UT_Notes_Data;
-DELETE FROM UT_Notes_en;
-DELETE FROM UT_Notes_fr;
-DELETE FROM UT_Notes_Classification_en;
-DELETE FROM UT_Notes_Classification_fr;
-DELETE FROM UT_Notes_Profile;
+TRUNCATE TABLE UT_Notes_Data;
+TRUNCATE TABLE UT_Notes_en;
+TRUNCATE TABLE UT_Notes_fr;
+TRUNCATE TABLE UT_Notes_Classification_en;
+TRUNCATE TABLE UT_Notes_Classification_fr;
+TRUNCATE TABLE UT_Notes_Profile;
 INSERT INTO UT_Notes_Profile VALUES
     (1, 'Ana Silva', 'Portugal', 'Statistics Office', 'Government', 'ana@example.org'),
     (2, 'Ben Okafor', 'Nigeria', 'Health Survey Unit', 'NGO', 'ben@example.org');
