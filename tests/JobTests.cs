@@ -87,6 +87,7 @@ namespace NotesTests
                 oHost.Notes.di_prp_Action = 2;
                 frmNotes oForm = Host.OpenForm<frmNotes>();
                 Assert.False(oForm.Controls["chkApproved"].Enabled);
+                Assert.Equal("Note", oForm.Controls["lblComments"].Text);
                 Func<string> fMessage = Host.AnswerMessage("OK");
                 ((Button)oForm.Controls["btnOK"]).PerformClick();
                 Assert.Equal("Type the note first.", fMessage());
