@@ -1029,7 +1029,7 @@ namespace DI5_Notes
                     {
                         szLanguage = dsTemp.Tables[0].Rows[i][0].ToString();
                         DateTime myday = DateTime.Now;
-                        string sCreatedtime = string.Format("{0:yyyy/MM/dd HH:mm:ss}", myday);
+                        string sCreatedtime = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyy/MM/dd HH:mm:ss}", myday);
                         string szNotes = "";
                         if (szLanguage == language)
                         {

@@ -1,7 +1,9 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DI5_Notes;
 using Infragistics.Win;
@@ -79,30 +81,42 @@ namespace NotesTests
         [Fact]
         public void Add_writes_the_note_in_every_language_and_links_it_to_the_dataview()
         {
-            using (Host oHost = new Host("1700,1701"))
+            // The host runs under a culture with another calendar: the date stored stays the real one.
+            CultureInfo oCulture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("th-TH");
+            DateTime dBefore = DateTime.Now.AddSeconds(-1);
+            try
             {
-                int iUpdates = 0;
-                oHost.Notes.uctNotes1_UpdateNote += delegate { iUpdates++; };
-                oHost.Notes.di_prp_UserIsAdmin = false;
-                oHost.Notes.di_prp_Action = 2;
-                frmNotes oForm = Host.OpenForm<frmNotes>();
-                Assert.False(oForm.Controls["chkApproved"].Enabled);
-                Assert.Equal("Note", oForm.Controls["lblComments"].Text);
-                Func<string> fMessage = Host.AnswerMessage("OK");
-                ((Button)oForm.Controls["btnOK"]).PerformClick();
-                Assert.Equal("Type the note first.", fMessage());
-                Assert.Equal(0, Host.Count("select count(*) from UT_Notes_Data where Data_NId in (@p0, @p1)", 1700, 1701));
+                using (Host oHost = new Host("1700,1701"))
+                {
+                    int iUpdates = 0;
+                    oHost.Notes.uctNotes1_UpdateNote += delegate { iUpdates++; };
+                    oHost.Notes.di_prp_UserIsAdmin = false;
+                    oHost.Notes.di_prp_Action = 2;
+                    frmNotes oForm = Host.OpenForm<frmNotes>();
+                    Assert.False(oForm.Controls["chkApproved"].Enabled);
+                    Assert.Equal("Note", oForm.Controls["lblComments"].Text);
+                    Func<string> fMessage = Host.AnswerMessage("OK");
+                    ((Button)oForm.Controls["btnOK"]).PerformClick();
+                    Assert.Equal("Type the note first.", fMessage());
+                    Assert.Equal(0, Host.Count("select count(*) from UT_Notes_Data where Data_NId in (@p0, @p1)", 1700, 1701));
 
-                oForm.Controls["txtNotes"].Text = "added note";
-                ((ComboBox)oForm.Controls["cmbType"]).SelectedValue = 1002;
-                ((Button)oForm.Controls["btnOK"]).PerformClick();
-                int iNId = Host.Count("select Notes_NId from UT_Notes_en where Notes = @p0", "added note");
-                Assert.Equal(1002, Host.Count("select Classification_NId from UT_Notes_en where Notes_NId = @p0", iNId));
-                Assert.Equal("#added note", Host.Scalar("select Notes from UT_Notes_fr where Notes_NId = @p0", iNId));
-                Assert.Equal(2, Host.Count("select count(*) from UT_Notes_Data where Notes_NId = @p0 and Data_NId in (@p1, @p2)", iNId, 1700, 1701));
-                Assert.Equal(new[] { "added note" }, oHost.Column(3));
-                Assert.Equal(1, iUpdates);
-                Assert.Null(Host.OpenForm<frmNotes>());
+                    oForm.Controls["txtNotes"].Text = "added note";
+                    ((ComboBox)oForm.Controls["cmbType"]).SelectedValue = 1002;
+                    ((Button)oForm.Controls["btnOK"]).PerformClick();
+                    int iNId = Host.Count("select Notes_NId from UT_Notes_en where Notes = @p0", "added note");
+                    Assert.InRange((DateTime)Host.Scalar("select Notes_DateTime from UT_Notes_en where Notes_NId = @p0", iNId), dBefore, DateTime.Now.AddSeconds(1));
+                    Assert.Equal(1002, Host.Count("select Classification_NId from UT_Notes_en where Notes_NId = @p0", iNId));
+                    Assert.Equal("#added note", Host.Scalar("select Notes from UT_Notes_fr where Notes_NId = @p0", iNId));
+                    Assert.Equal(2, Host.Count("select count(*) from UT_Notes_Data where Notes_NId = @p0 and Data_NId in (@p1, @p2)", iNId, 1700, 1701));
+                    Assert.Equal(new[] { "added note" }, oHost.Column(3));
+                    Assert.Equal(1, iUpdates);
+                    Assert.Null(Host.OpenForm<frmNotes>());
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = oCulture;
             }
         }
 
