@@ -813,7 +813,7 @@ namespace DI5_Notes
                     }
                     else
                     {
-                        frm = new frmNotes(this, dgNotes.Selected.Rows[0].Cells[3].Text, dgNotes.ActiveRow.Cells[2].Text, (bool)dgNotes.ActiveRow.Cells[7].Value, sLanguageStrings);
+                        frm = new frmNotes(this, dgNotes.Selected.Rows[0].Cells[3].Text, dgNotes.Selected.Rows[0].Cells[2].Text, (bool)dgNotes.Selected.Rows[0].Cells[7].Value, sLanguageStrings);
                     }
                     frm.Show();
                 }
