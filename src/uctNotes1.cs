@@ -1597,8 +1597,10 @@ namespace DI5_Notes
             // Lays the radio buttons out right to left from the check box, each moved left by its
             // measured text width plus 20 px. Example: a check box at 641 and a 58 px 'Database'
             // label give rbDatabase.Left = 563.
-            rbDatabase.Left = chkWithComments.Left - Convert.ToInt32(rbDatabase.CreateGraphics().MeasureString(rbDatabase.Text, rbDatabase.Font).Width) - 20;
-            rbDataview.Left = rbDatabase.Left - Convert.ToInt32(rbDataview.CreateGraphics().MeasureString(rbDataview.Text, rbDataview.Font).Width) - 20;
+            Graphics oGraphics = rbDatabase.CreateGraphics();
+            rbDatabase.Left = chkWithComments.Left - Convert.ToInt32(oGraphics.MeasureString(rbDatabase.Text, rbDatabase.Font).Width) - 20;
+            rbDataview.Left = rbDatabase.Left - Convert.ToInt32(oGraphics.MeasureString(rbDataview.Text, rbDataview.Font).Width) - 20;
+            oGraphics.Dispose();
         }
 
         /// <summary>
@@ -1610,13 +1612,14 @@ namespace DI5_Notes
             // Each combo becomes as wide as its widest item plus 50 px, and the type combo starts
             // 10 px after the author combo. Example: a widest author text of 120 px with
             // cmbAuthors at 17 gives a width of 170, ending at 187, and cmbFilter.Left = 197.
-            SizeF oSize = cmbAuthors.CreateGraphics().MeasureString(cmbAuthors.GetItemText(cmbAuthors.Items[0]), cmbAuthors.Font);
+            Graphics oGraphics = cmbAuthors.CreateGraphics();
+            SizeF oSize = oGraphics.MeasureString(cmbAuthors.GetItemText(cmbAuthors.Items[0]), cmbAuthors.Font);
             iMaxWidth = Convert.ToInt32(oSize.Width);
             if (cmbAuthors.Items.Count > 0)
             {
                 for (int i = 0; i < cmbAuthors.Items.Count; i++)
                 {
-                    oSize = cmbAuthors.CreateGraphics().MeasureString(cmbAuthors.GetItemText(cmbAuthors.Items[i]), cmbAuthors.Font);
+                    oSize = oGraphics.MeasureString(cmbAuthors.GetItemText(cmbAuthors.Items[i]), cmbAuthors.Font);
                     if (oSize.Width > iMaxWidth)
                     {
                         iMaxWidth = Convert.ToInt32(oSize.Width);
@@ -1625,13 +1628,13 @@ namespace DI5_Notes
             }
             cmbAuthors.Width = iMaxWidth + 50;
             cmbFilter.Left = cmbAuthors.Left + iMaxWidth + 60;
-            oSize = cmbFilter.CreateGraphics().MeasureString(cmbFilter.GetItemText(cmbFilter.Items[0]), cmbFilter.Font);
+            oSize = oGraphics.MeasureString(cmbFilter.GetItemText(cmbFilter.Items[0]), cmbFilter.Font);
             iMaxWidth = Convert.ToInt32(oSize.Width);
             if (cmbFilter.Items.Count > 0)
             {
                 for (int i = 0; i < cmbFilter.Items.Count; i++)
                 {
-                    oSize = cmbFilter.CreateGraphics().MeasureString(cmbFilter.GetItemText(cmbFilter.Items[i]), cmbFilter.Font);
+                    oSize = oGraphics.MeasureString(cmbFilter.GetItemText(cmbFilter.Items[i]), cmbFilter.Font);
                     if (oSize.Width > iMaxWidth)
                     {
                         iMaxWidth = Convert.ToInt32(oSize.Width);
@@ -1639,6 +1642,7 @@ namespace DI5_Notes
                 }
             }
             cmbFilter.Width = iMaxWidth + 50;
+            oGraphics.Dispose();
             ResizeCheckBoxes();
         }
 
