@@ -1113,7 +1113,7 @@ namespace DI5_Notes
                                         myBuilder.Dispose(); myBuilder = null;
                                     }
                                 }
-                                catch (Exception exp) { exp.ToString(); }
+                                catch (Exception exp) { exp.ToString(); throw; }
                             }
                             else
                             {
@@ -1157,7 +1157,7 @@ namespace DI5_Notes
                                     }
                                 }
                                 catch (Exception exp)
-                                { exp.ToString(); }
+                                { exp.ToString(); throw; }
                             }
                         }
                         finally
