@@ -20,7 +20,7 @@ namespace DI5_Notes
     /// </summary>
 	public class uctNotes1 : System.Windows.Forms.UserControl
 	{
-        #region "Global Varibales"
+        #region "Global Variables"
         public delegate void uctNotes1_EventHandler();
         public event uctNotes1_EventHandler uctNotes1_btnApply_Click;
         public event uctNotes1_EventHandler uctNotes1_btnReset_Click;
@@ -398,7 +398,7 @@ namespace DI5_Notes
         }
 		#endregion
         /// <summary>
-        /// Fetchs the condition.
+        /// Reads the filter state from the combos, the scope buttons and the check box.
         /// </summary>
         private void FetchCondition()
         {
@@ -506,7 +506,7 @@ namespace DI5_Notes
         /// <summary>
         /// Fills the filter.
         /// </summary>
-        /// <param name="ctl">The CTL.</param>
+        /// <param name="ctl">The combo to fill.</param>
         public void FillFilter(ComboBox ctl)
         {
             try
@@ -563,7 +563,7 @@ namespace DI5_Notes
                 {
                     ds = new DataSet();
                     DataSet dsNotesNId = new DataSet();
-                    // Step one: find the distinct note ids linked through Notes_Data to any of the
+                    // First find the distinct note ids linked through Notes_Data to any of the
                     // current data ids. ToIdList throws on an empty or malformed NIds, and the
                     // inner catch then empties the grid.
                     string szSQLQuery = "SELECT DISTINCT ND.Notes_NId FROM " + TablePrefix + "Notes_Data AS ND WHERE Data_NId in (" + ToIdList(NIds) + ")";
@@ -768,7 +768,7 @@ namespace DI5_Notes
         /// <summary>
         /// Sets the ultra grid.
         /// </summary>
-        /// <param name="oGrid">The o grid.</param>
+        /// <param name="oGrid">The grid to set up.</param>
         public void SetUltraGrid(UltraGrid oGrid)
         {
             // Runs at the start of every GetNotes, so these settings override the designer's
@@ -829,7 +829,7 @@ namespace DI5_Notes
         }
 
         /// <summary>
-        /// News the note.
+        /// Opens the notes form for a new note.
         /// </summary>
         private void NewNote()
         {
@@ -935,7 +935,7 @@ namespace DI5_Notes
         }
 
         /// <summary>
-        /// frms the dispose.
+        /// Releases the author-profile window.
         /// </summary>
         public void frmDisposeExpert()
         {
@@ -953,7 +953,7 @@ namespace DI5_Notes
 
 
         /// <summary>
-        /// frms the dispose.
+        /// Releases the notes form.
         /// </summary>
         public void frmDispose()
         {
@@ -973,8 +973,9 @@ namespace DI5_Notes
         /// <summary>
         /// Updates the note.
         /// </summary>
-        /// <param name="type">The type.</param>
-        /// <param name="content">The content.</param>
+        /// <param name="type">The Classification_NId of the note's type.</param>
+        /// <param name="content">The note text.</param>
+        /// <param name="bApproved">Whether the note is approved.</param>
         public void UpdateNote(string type, string content, bool bApproved)
         {
             try
@@ -1188,7 +1189,7 @@ namespace DI5_Notes
 
         #region Events
         /// <summary>
-        /// Handles the ClickCellButton event of the ultraGrid1 control.
+        /// Handles the ClickCellButton event of the dgNotes control.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="Infragistics.Win.UltraWinGrid.CellEventArgs"/> instance containing the event data.</param>
@@ -1901,7 +1902,7 @@ namespace DI5_Notes
         }
 
 
-        //----------------Control Appereance and language strings-----------
+        //----------------Control Appearance and language strings-----------
         /// <summary>
         /// Sets the name of the application font.
         /// </summary>
