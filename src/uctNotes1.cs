@@ -52,13 +52,13 @@ namespace DI5_Notes
         private Button btnReset;
         public UltraGrid dgNotes;
 
-        private CellWidth1 _CellWidth = new CellWidth1(true);
+        private CellWidths _CellWidth = new CellWidths(true);
         private Mode _Mode;
         private bool _UserIsAdmin = true;
         private ImageList imageList1;
         private string language = "en";
 
-        private struct CellWidth1
+        private struct CellWidths
         {
             private int Author;
             private int Created;
@@ -67,7 +67,7 @@ namespace DI5_Notes
             private int Approved;
             private int ShowRelated;
 
-            public CellWidth1(bool bDefaultWidth)
+            public CellWidths(bool bDefaultWidth)
             {
                 this.Author = 40;
                 this.Created = 40;
@@ -872,23 +872,23 @@ namespace DI5_Notes
                 {
                     if (showMsg(_LanguageStrings.ConfirmToDelete, DI5_MessageBox.frmMessage.Msg_IconType.Confirm, DI5_MessageBox.frmMessage.Msg_ButtonType.OK_CANCEL) == DI5_MessageBox.frmMessage.Msg_Buttons.OK)
                     {
-                        string szCaseIds = "";
-                        int ihx = 0;
+                        string szNotesIds = "";
+                        int iRow = 0;
                         try
                         {
                             if (dgNotes.Selected.Rows.Count > 0)
                             {
-                                for (ihx = 0; ihx <= dgNotes.Selected.Rows.Count - 1; ihx++)
+                                for (iRow = 0; iRow <= dgNotes.Selected.Rows.Count - 1; iRow++)
                                 {
-                                    if (szCaseIds.Length > 0)
-                                        szCaseIds += ",";
+                                    if (szNotesIds.Length > 0)
+                                        szNotesIds += ",";
                                     // Builds the id list from Notes_NId, e.g. '12,15'.
-                                    szCaseIds += dgNotes.Selected.Rows[ihx].Cells[4].Text;
+                                    szNotesIds += dgNotes.Selected.Rows[iRow].Cells[4].Text;
                                 }
                             }
                             else if (dgNotes.ActiveRow != null)
                             {
-                                szCaseIds = dgNotes.ActiveRow.Cells[4].Text;
+                                szNotesIds = dgNotes.ActiveRow.Cells[4].Text;
                             }
 
                             string szSQL = "";
@@ -902,7 +902,7 @@ namespace DI5_Notes
                             for (int i = 0; i <= dsLanguage.Tables[0].Rows.Count - 1; i++)
                             {
                                 szLanguage = dsLanguage.Tables[0].Rows[i][0].ToString();
-                                szSQL = "delete from " + TablePrefix + "Notes_" + szLanguage + " where Notes_NId in (" + szCaseIds + ")";
+                                szSQL = "delete from " + TablePrefix + "Notes_" + szLanguage + " where Notes_NId in (" + szNotesIds + ")";
                                 iNoRecords = goDE_DB.ExecuteNonQuery(szSQL);
 
                             }
@@ -911,7 +911,7 @@ namespace DI5_Notes
                             // count is above zero.
                             if (iNoRecords > 0)
                             {
-                                szSQL = "delete from " + TablePrefix + "Notes_Data where Notes_NId in (" + szCaseIds + ")";
+                                szSQL = "delete from " + TablePrefix + "Notes_Data where Notes_NId in (" + szNotesIds + ")";
                                 goDE_DB.ExecuteNonQuery(szSQL);
                                 if (iNoRecords > 0 && uctNotes1_DeleteNote!=null)
                                 {
@@ -1204,19 +1204,19 @@ namespace DI5_Notes
                 sql = "select * from " + TablePrefix + "Notes_Profile where Profile_NId = " + e.Cell.Row.Cells[6].Text;
                 DataSet dsTemp = new DataSet();
                 dsTemp = goDE_DB.ExecuteDataset(sql);
-                string Mystring = "";
+                string sDetails = "";
                 string sLanguageStrings = _LanguageStrings.ProfileDetails + "," + _LanguageStrings.UserName + "," + _LanguageStrings.Country + "," + _LanguageStrings.Organization +
                         "," + _LanguageStrings.OrganizationType + "," + _LanguageStrings.EMailAddress + "," + _LanguageStrings.OK + "," + _LanguageStrings.Cancel;
                 // The profile row's fields are joined with commas in column order, and the
                 // trailing comma is stripped before the string is passed on.
                 for (int i = 0; i < dsTemp.Tables[0].Columns.Count; i++)
                 {
-                    Mystring = Mystring + dsTemp.Tables[0].Rows[0][i].ToString() + ",";
+                    sDetails = sDetails + dsTemp.Tables[0].Rows[0][i].ToString() + ",";
                 }
                 // Only one profile window exists at a time; frmDisposeExpert clears frmExpert.
                 if (frmExpert == null)
                 {
-                    frmExpert = new frmExpertDetails(Mystring.Substring(0, Mystring.Length - 1), this, sLanguageStrings);
+                    frmExpert = new frmExpertDetails(sDetails.Substring(0, sDetails.Length - 1), this, sLanguageStrings);
                     frmExpert.Show();
                 }
                 else
@@ -1542,36 +1542,36 @@ namespace DI5_Notes
         /// <summary>
         /// Applies the font.
         /// </summary>
-        /// <param name="sFrmName">Name of the s FRM.</param>
-        public void ApplyFont(Control sFrmName)
+        /// <param name="oControl">The control whose children take the fonts.</param>
+        public void ApplyFont(Control oControl)
         {
             // Same rules for the direct children, except that a control named pnlRTF is skipped
             // together with everything inside it. The button-font setter calls this, so the size
             // and style properties must be set first: building a Font of size -1, their initial
             // value, throws ArgumentException.
-            for (int i = 0; i <= sFrmName.Controls.Count - 1; i++)
+            for (int i = 0; i <= oControl.Controls.Count - 1; i++)
             {
-                if (!(sFrmName.Controls[i].Name.ToLower().Equals("pnlrtf")))
+                if (!(oControl.Controls[i].Name.ToLower().Equals("pnlrtf")))
                 {
-                    if (!(sFrmName.Controls[i] is System.Windows.Forms.Button))
+                    if (!(oControl.Controls[i] is System.Windows.Forms.Button))
                     {
-                        if (!SpecialControl(sFrmName.Controls[i]))
+                        if (!SpecialControl(oControl.Controls[i]))
                         {
-                            sFrmName.Controls[i].Font = new System.Drawing.Font(msAppFontName, miAppFontSize, (FontStyle)miAppFontStyle);
+                            oControl.Controls[i].Font = new System.Drawing.Font(msAppFontName, miAppFontSize, (FontStyle)miAppFontStyle);
                         }
                         else
                         {
-                            sFrmName.Controls[i].Font = new System.Drawing.Font(sFrmName.Controls[i].Font.Name, miAppFontSize, (FontStyle)miAppFontStyle);
+                            oControl.Controls[i].Font = new System.Drawing.Font(oControl.Controls[i].Font.Name, miAppFontSize, (FontStyle)miAppFontStyle);
                         }
                     }
                     else
                     {
-                        sFrmName.Controls[i].Size = new System.Drawing.Size(75, 21);
-                        sFrmName.Controls[i].Font = new System.Drawing.Font(msButtonFont, miButtonFontSize, (FontStyle)miButtonFontStyle);
+                        oControl.Controls[i].Size = new System.Drawing.Size(75, 21);
+                        oControl.Controls[i].Font = new System.Drawing.Font(msButtonFont, miButtonFontSize, (FontStyle)miButtonFontStyle);
                     }
-                    if (sFrmName.Controls[i].Controls.Count > 0)
+                    if (oControl.Controls[i].Controls.Count > 0)
                     {
-                        ApplyFontChild(sFrmName.Controls[i]);
+                        ApplyFontChild(oControl.Controls[i]);
                     }
                 }
             }
