@@ -477,13 +477,11 @@ namespace DI5_Notes
         {
             try
             {
-                DataTable dtAuthor = new DataTable();
-                DataTable dtTemp = new DataTable();
                 // The '--All--' row is written by position, so the first two columns of
                 // Notes_Profile must be Profile_NId and Profile_Name for it to bind like the other
                 // rows.
-                dtTemp = goDE_DB.ExecuteDataset("Select * from " + TablePrefix + "Notes_Profile").Tables[0];
-                dtAuthor = dtTemp.Clone();
+                DataTable dtTemp = goDE_DB.ExecuteDataset("Select * from " + TablePrefix + "Notes_Profile").Tables[0];
+                DataTable dtAuthor = dtTemp.Clone();
                 DataRow oNewRow = dtAuthor.NewRow();
                 oNewRow[0] = -1;
                 oNewRow[1] = "--" + _LanguageStrings.All + "--";
@@ -511,12 +509,10 @@ namespace DI5_Notes
         {
             try
             {
-                DataTable dtType = new DataTable();
-                DataTable dtTemp = new DataTable();
                 // Types come from the current language's table, e.g. the prefix followed by
                 // Notes_Classification_en with the default language 'en'.
-                dtTemp = goDE_DB.ExecuteDataset("Select * from " + TablePrefix + "Notes_Classification_" + language).Tables[0];
-                dtType = dtTemp.Clone();
+                DataTable dtTemp = goDE_DB.ExecuteDataset("Select * from " + TablePrefix + "Notes_Classification_" + language).Tables[0];
+                DataTable dtType = dtTemp.Clone();
                 // Only cmbFilter gets the '--All--' row. Any other combo passed in lists the real
                 // types only.
                 if (ctl == cmbFilter)
@@ -561,13 +557,11 @@ namespace DI5_Notes
                 SetUltraGrid(dgNotes);
                 try
                 {
-                    ds = new DataSet();
-                    DataSet dsNotesNId = new DataSet();
                     // First find the distinct note ids linked through Notes_Data to any of the
                     // current data ids. ToIdList throws on an empty or malformed NIds, and the
                     // inner catch then empties the grid.
                     string szSQLQuery = "SELECT DISTINCT ND.Notes_NId FROM " + TablePrefix + "Notes_Data AS ND WHERE Data_NId in (" + ToIdList(NIds) + ")";
-                    dsNotesNId = goDE_DB.ExecuteDataset(szSQLQuery);
+                    DataSet dsNotesNId = goDE_DB.ExecuteDataset(szSQLQuery);
 
                     string szNotesIds = "";
                     // With no result set, the grid is emptied and the method stops. Captions and
@@ -891,12 +885,10 @@ namespace DI5_Notes
                                 szNotesIds = dgNotes.ActiveRow.Cells[4].Text;
                             }
 
-                            string szSQL = "";
                             string szLanguage = "";
                             int iNoRecords = 0;
-                            DataSet dsLanguage = new DataSet();
-                            szSQL = "select Language_Code from " + TablePrefix + "Language ";
-                            dsLanguage = goDE_DB.ExecuteDataset(szSQL);
+                            string szSQL = "select Language_Code from " + TablePrefix + "Language ";
+                            DataSet dsLanguage = goDE_DB.ExecuteDataset(szSQL);
                             // The same Notes_NId is removed from every language's table, matching
                             // UpdateNote, which adds each note to all of them.
                             for (int i = 0; i <= dsLanguage.Tables[0].Rows.Count - 1; i++)
@@ -1199,11 +1191,9 @@ namespace DI5_Notes
             // related details of the note in cell 4.
             if (e.Cell.Column.Index == 0)
             {
-                string sql = "";
                 // Profile_NId comes from hidden cell 6.
-                sql = "select * from " + TablePrefix + "Notes_Profile where Profile_NId = " + e.Cell.Row.Cells[6].Text;
-                DataSet dsTemp = new DataSet();
-                dsTemp = goDE_DB.ExecuteDataset(sql);
+                string sql = "select * from " + TablePrefix + "Notes_Profile where Profile_NId = " + e.Cell.Row.Cells[6].Text;
+                DataSet dsTemp = goDE_DB.ExecuteDataset(sql);
                 string sDetails = "";
                 string sLanguageStrings = _LanguageStrings.ProfileDetails + "," + _LanguageStrings.UserName + "," + _LanguageStrings.Country + "," + _LanguageStrings.Organization +
                         "," + _LanguageStrings.OrganizationType + "," + _LanguageStrings.EMailAddress + "," + _LanguageStrings.OK + "," + _LanguageStrings.Cancel;
@@ -1582,12 +1572,8 @@ namespace DI5_Notes
             DI5_MessageBox.frmMessage oMsgBox = new DI5_MessageBox.frmMessage();
             oMsgBox.StartPosition = FormStartPosition.CenterScreen;
             oMsgBox.Text = "DX Notes";
-            string sMessageHeader;
-            bool bShowYesToAll = false;
-            string iButton6 = "";
-            sMessageHeader = sMessageString;
             // Button labels are passed in English; only the message text is translated.
-            return oMsgBox.dimet_ShowMessageBox(sMessageHeader, eIconType, eButtonType, this.Font.Name, Convert.ToInt32(this.Font.Size), System.Drawing.FontStyle.Regular, false, "OK", "CANCEL", "APPLY", "DONE", "YES", "NO", "RETRY", iButton6, "YES_TO_ALL", bShowYesToAll);
+            return oMsgBox.dimet_ShowMessageBox(sMessageString, eIconType, eButtonType, this.Font.Name, Convert.ToInt32(this.Font.Size), System.Drawing.FontStyle.Regular, false, "OK", "CANCEL", "APPLY", "DONE", "YES", "NO", "RETRY", "", "YES_TO_ALL", false);
         }
 
         /// <summary>
