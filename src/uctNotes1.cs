@@ -905,7 +905,7 @@ namespace DI5_Notes
                             {
                                 szSQL = "delete from " + TablePrefix + "Notes_Data where Notes_NId in (" + szNotesIds + ")";
                                 goDE_DB.ExecuteNonQuery(szSQL);
-                                if (iNoRecords > 0 && uctNotes1_DeleteNote!=null)
+                                if (uctNotes1_DeleteNote!=null)
                                 {
                                     uctNotes1_DeleteNote();
                                 }
