@@ -1021,8 +1021,7 @@ namespace DI5_Notes
                     for (int i = 0; i <= dsTemp.Tables[0].Rows.Count - 1; i++)
                     {
                         szLanguage = dsTemp.Tables[0].Rows[i][0].ToString();
-                        DateTime myday = DateTime.Now;
-                        string sCreatedtime = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyy/MM/dd HH:mm:ss}", myday);
+                        string sCreatedtime = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyy/MM/dd HH:mm:ss}", DateTime.Now);
                         string szNotes = "";
                         if (szLanguage == language)
                         {
