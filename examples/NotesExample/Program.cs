@@ -17,7 +17,7 @@ namespace NotesExample
     {
         private DataBase goDE_DB;
         private string msDataIds;
-        private uctNotes1 oNotes = new uctNotes1();
+        private uctNotes1 moNotes = new uctNotes1();
         private ToolStripStatusLabel lblStatus = new ToolStripStatusLabel();
 
         public frmMain(DataBase oDB, string sDataIds)
@@ -27,33 +27,33 @@ namespace NotesExample
             Text = "Notes example";
             Size = new System.Drawing.Size(1100, 420);
             ToolStrip oTools = new ToolStrip();
-            oTools.Items.Add("Edit", null, delegate { oNotes.di_prp_Action = 1; });
-            oTools.Items.Add("Add", null, delegate { oNotes.di_prp_Action = 2; });
-            oTools.Items.Add("Delete", null, delegate { oNotes.di_prp_Action = 3; });
+            oTools.Items.Add("Edit", null, delegate { moNotes.di_prp_Action = 1; });
+            oTools.Items.Add("Add", null, delegate { moNotes.di_prp_Action = 2; });
+            oTools.Items.Add("Delete", null, delegate { moNotes.di_prp_Action = 3; });
             StatusStrip oStatus = new StatusStrip();
             oStatus.Items.Add(lblStatus);
-            oNotes.Dock = DockStyle.Fill;
-            Controls.Add(oNotes);
+            moNotes.Dock = DockStyle.Fill;
+            Controls.Add(moNotes);
             Controls.Add(oTools);
             Controls.Add(oStatus);
 
-            Setup(oNotes, goDE_DB, msDataIds);
-            oNotes.uctNotes1_btnApply_Click += delegate
+            Setup(moNotes, goDE_DB, msDataIds);
+            moNotes.uctNotes1_btnApply_Click += delegate
             {
-                oNotes.di_prp_NIds = oNotes.di_prp_IsDataview ? msDataIds : AllDataIds();
+                moNotes.di_prp_NIds = moNotes.di_prp_IsDataview ? msDataIds : AllDataIds();
             };
-            oNotes.uctNotes1_btnReset_Click += delegate
+            moNotes.uctNotes1_btnReset_Click += delegate
             {
-                oNotes.di_prp_ProfileNId = "-1";
-                oNotes.di_prp_ClassificationNId = "-1";
-                oNotes.di_prp_NIds = msDataIds;
+                moNotes.di_prp_ProfileNId = "-1";
+                moNotes.di_prp_ClassificationNId = "-1";
+                moNotes.di_prp_NIds = msDataIds;
             };
-            oNotes.uctNotes1_ShwRelatedDetails += delegate
+            moNotes.uctNotes1_ShwRelatedDetails += delegate
             {
-                lblStatus.Text = "Note " + oNotes.di_prp_NoteNId + " is linked to data ids " + LinkedDataIds(oNotes.di_prp_NoteNId);
+                lblStatus.Text = "Note " + moNotes.di_prp_NoteNId + " is linked to data ids " + LinkedDataIds(moNotes.di_prp_NoteNId);
             };
-            oNotes.uctNotes1_UpdateNote += delegate { lblStatus.Text = "Note saved"; };
-            oNotes.uctNotes1_DeleteNote += delegate { lblStatus.Text = "Notes deleted"; };
+            moNotes.uctNotes1_UpdateNote += delegate { lblStatus.Text = "Note saved"; };
+            moNotes.uctNotes1_DeleteNote += delegate { lblStatus.Text = "Notes deleted"; };
         }
 
         /// <summary>
