@@ -121,7 +121,7 @@ namespace NotesTests
             }
             Form.Close();
             Form.Dispose();
-            ((IDisposable)Db.GetConnection).Dispose();
+            Db.GetConnection.Dispose();
         }
     }
 }

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace NotesTests
 {
-    public class JobTests
+    public class NotesControlTests
     {
         private static string[] Items(ComboBox oCombo)
         {
